@@ -1,0 +1,55 @@
+/*
+ * Once per health interval, steps up the weapon hediff's severity by age for a colonist who
+ * carries a weapon while Hunting is among the pawn's disabled work types.
+ */
+using System.Linq;
+using Verse;
+using RimWorld;
+
+namespace PawnsAreCapable
+{
+	public class HediffGiver_AssignedAWeapon : HediffGiver
+	{
+		public HediffGiver_AssignedAWeapon()
+		{
+		}
+
+		public override void OnIntervalPassed(Pawn pawn, Hediff cause)
+		{
+			if (pawn.IsColonist)
+			{
+				// Primary is checked for null before HasWeapon is called, and the Hunting check
+				// decides whether the pawn counts as unable.
+				if (pawn.equipment.Primary != null && WeaponCheck.HasWeapon(pawn) && pawn.story.DisabledWorkTypes.Contains(WorkTypeDefOf.Hunting))
+				{
+					if(pawn.health.hediffSet.HasHediff(HediffDef.Named ("AssignedAWeapon")))
+					{
+						// The cast type hides itself below severity .05, so the .01 step stays
+						// unseen for the first 15000 ticks.
+						Hediff_AssignedAWeapon deeHaht = (Hediff_AssignedAWeapon)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedAWeapon"));
+						if(deeHaht.ageTicks > 120000)
+						{
+							deeHaht.Severity = .4f;
+						}
+						else if(deeHaht.ageTicks > 60000)
+						{
+							deeHaht.Severity = .3f;
+						}
+						else if (deeHaht.ageTicks > 30000)
+						{
+							deeHaht.Severity = .2f;
+						}
+						else if (deeHaht.ageTicks > 15000)
+						{
+							deeHaht.Severity = .1f;
+						}
+						else
+						{
+							deeHaht.Severity = .01f;
+						}
+					}
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,66 @@
+/*
+ * Once per health interval, steps up the firefighter hediff's severity by age for a colonist whose
+ * Firefighting tag is disabled while any firefighting work type from the initializer's list is
+ * active.
+ */
+using Verse;
+using RimWorld;
+
+namespace PawnsAreCapable //The name of this Project or Directory.
+{
+	public class HediffGiver_AssignedToFirefighter : HediffGiver
+	{
+		public HediffGiver_AssignedToFirefighter()
+		{
+		}
+
+		public override void OnIntervalPassed(Pawn pawn, Hediff cause)
+		{
+			if(pawn.IsColonist)
+			{
+				if ((pawn.story.CombinedDisabledWorkTags & WorkTags.Firefighting)!= 0)
+				{
+					bool workFound = false;
+					// The loop does not stop early, but any one active job gives the same result.
+					foreach (WorkTypeDef jobDef in PawnsAreCapable_Initializer.FirefightingJobs)
+					{
+						if(pawn.workSettings.WorkIsActive(jobDef))
+						{
+							workFound = true;
+						}
+					}
+					if(workFound.Equals (true))
+					{
+						// With no existing hediff the giver does nothing.
+						if(pawn.health.hediffSet.HasHediff(HediffDef.Named ("AssignedToFirefighter")))
+						{
+							Hediff_AssignedToFirefighter deeHaht = (Hediff_AssignedToFirefighter)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToFirefighter"));
+							// Example: ageTicks 90000 fails 120000 but passes 60000, so severity
+							// becomes .3.
+							if(deeHaht.ageTicks > 120000)
+							{
+								deeHaht.Severity = .4f;
+							}
+							else if(deeHaht.ageTicks > 60000)
+							{
+								deeHaht.Severity = .3f;
+							}
+							else if (deeHaht.ageTicks > 30000)
+							{
+								deeHaht.Severity = .2f;
+							}
+							else if (deeHaht.ageTicks > 15000)
+							{
+								deeHaht.Severity = .1f;
+							}
+							else
+							{
+								deeHaht.Severity = .01f;
+							}
+						}
+					}
+				}
+			}
+		}
+	}
+}

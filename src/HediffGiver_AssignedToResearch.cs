@@ -1,0 +1,66 @@
+/*
+ * Once per health interval, steps up the research hediff's severity by age for a colonist whose
+ * Intellectual tag is disabled while any intellectual work type from the initializer's list is
+ * active.
+ */
+using Verse;
+using RimWorld;
+
+namespace PawnsAreCapable //The name of this Project or Directory.
+{
+	public class HediffGiver_AssignedToResearch : HediffGiver
+	{
+		public HediffGiver_AssignedToResearch()
+		{
+		}
+
+		public override void OnIntervalPassed(Pawn pawn, Hediff cause)
+		{
+			if(pawn.IsColonist)
+			{
+				// Pawns able to do intellectual work skip the rest.
+				if ((pawn.story.CombinedDisabledWorkTags & WorkTags.Intellectual)!= 0)
+				{
+					bool workFound = false;
+					foreach (WorkTypeDef jobDef in PawnsAreCapable_Initializer.IntellectualJobs)
+					{
+						if(pawn.workSettings.WorkIsActive(jobDef))
+						{
+							workFound = true;
+						}
+					}
+					if(workFound.Equals (true))
+					{
+						// Only a hediff already on the pawn is updated.
+						if(pawn.health.hediffSet.HasHediff(HediffDef.Named ("AssignedToResearch")))
+						{
+							Hediff_AssignedToResearch deeHaht = (Hediff_AssignedToResearch)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToResearch"));
+							// Example: ageTicks 59000 fails 60000 but passes 30000, giving .2;
+							// ageTicks 61000 gives .3.
+							if(deeHaht.ageTicks > 120000)
+							{
+								deeHaht.Severity = .4f;
+							}
+							else if(deeHaht.ageTicks > 60000)
+							{
+								deeHaht.Severity = .3f;
+							}
+							else if (deeHaht.ageTicks > 30000)
+							{
+								deeHaht.Severity = .2f;
+							}
+							else if (deeHaht.ageTicks > 15000)
+							{
+								deeHaht.Severity = .1f;
+							}
+							else
+							{
+								deeHaht.Severity = .01f;
+							}
+						}
+					}
+				}
+			}
+		}
+	}
+}
