@@ -5,6 +5,7 @@
 using System.Linq;
 using Verse;
 using RimWorld;
+using PawnsAreCapable.Settings;
 
 namespace PawnsAreCapable
 {
