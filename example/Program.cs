@@ -65,6 +65,8 @@ public static class Program
 		int printStep = args.Length > 3 ? int.Parse(args[3]) : 30000;
 		List<Alert> alerts = new List<Alert> { new Alert_AssignedAWeapon(), new Alert_BadWorkAssignment() };
 		PawnsFinder.AllMaps_Spawned.AddRange(colonists);
+		// A step prints at the first thought check on or after it.
+		int nextPrint = printStep;
 		for (int tick = 1; tick <= ticksAssigned + ticksAfter; tick++)
 		{
 			if (tick == ticksAssigned + 1)
@@ -82,9 +84,10 @@ public static class Program
 			}
 			if (tick % ThoughtInterval == 0)
 			{
-				bool print = tick % printStep == 0 || tick == ticksAssigned + ticksAfter;
+				bool print = tick >= nextPrint || tick == ticksAssigned + ticksAfter;
 				if (print)
 				{
+					nextPrint = (tick / printStep + 1) * printStep;
 					Console.WriteLine($"== tick {tick}");
 				}
 				foreach (Pawn pawn in colonists)
