@@ -21,9 +21,9 @@ namespace PawnsAreCapable //The name of this Project or Directory.
         {
             get
             {
-                // Zero marks the end tick as not yet computed, so it is fixed on first read;
-                // ageTicks 30000 gives 30000 + 15000 = 45000, and 200000 caps the half at 60000,
-                // giving 260000.
+                // Zero marks the end tick as not yet computed, so it is fixed on first read after
+                // the assignment ends (the thought workers reset it while assigned); ageTicks 30000
+                // gives 30000 + 15000 = 45000, and 200000 caps the half at 60000, giving 260000.
                 if (this.doneWhining == 0)
                 {
                     int num = this.ageTicks / 2;
@@ -38,6 +38,10 @@ namespace PawnsAreCapable //The name of this Project or Directory.
                     this.doneWhining = this.ageTicks + num;
                 }
                 return this.doneWhining;
+            }
+            set
+            {
+                this.doneWhining = value;
             }
         }
 

@@ -26,6 +26,7 @@ namespace PawnsAreCapable
 					p.health.AddHediff(HediffDef.Named("AssignedAWeapon"), null, null, null);
 				}
 				Hediff_AssignedAWeapon hediff = (Hediff_AssignedAWeapon)p.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named("AssignedAWeapon"), false);
+				hediff.DoneWhining = 0;
 				// Ages above 120000, 60000, 30000 and 15000 ticks give stages 4 down to 1; for
 				// example, 20000 gives stage 1, and 15000 or less gives stage 0.
 				if (hediff.ageTicks > 120000)

@@ -36,6 +36,7 @@ namespace PawnsAreCapable //The name of this Project or Directory.
 						p.health.AddHediff(HediffDef.Named ("AssignedToArt"));
 					}
 					Hediff_AssignedToArt deeHaht = (Hediff_AssignedToArt)p.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToArt"));
+					deeHaht.DoneWhining = 0;
 					// Example: ageTicks 70000 fails 120000 and passes 60000, returning stage 3.
 					if(deeHaht.ageTicks > 120000)
 					{

@@ -45,6 +45,7 @@ namespace PawnsAreCapable
                         p.health.AddHediff(HediffDef.Named("AssignedToCleaning"), null, null, null);
                     }
                     hediff_ = ((Hediff_AssignedToCleaning)p.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named("AssignedToCleaning")));
+                    hediff_.DoneWhining = 0;
                     return ThoughtState.ActiveAtStage(0);
                 }
             }

@@ -28,6 +28,7 @@ namespace PawnsAreCapable
                     p.health.AddHediff(HediffDef.Named("AssignedToConstruction"), null, null, null);
                 }
                 hediff_ = ((Hediff_AssignedToConstruction)p.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named("AssignedToConstruction")));
+                hediff_.DoneWhining = 0;
 
                 // Thresholds are tested largest first, so the highest match wins; 60000 ticks is
                 // one in-game day. Example: age 45000 fails 120000 and 60000 but passes 30000,

@@ -40,6 +40,7 @@ namespace PawnsAreCapable
                         p.health.AddHediff(HediffDef.Named("AssignedToCooking"), null, null, null);
                     }
                     hediff_ = ((Hediff_AssignedToCooking)p.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named("AssignedToCooking")));
+                    hediff_.DoneWhining = 0;
 
                     // Stages rise with age in ticks, at 60000 ticks per in-game day: above 15000
                     // gives stage 1, above 30000 stage 2, above 60000 stage 3 and above 120000

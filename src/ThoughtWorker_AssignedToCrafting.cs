@@ -48,6 +48,7 @@ namespace PawnsAreCapable
                         p.health.AddHediff(HediffDef.Named("AssignedToCrafting"), null, null, null);
                     }
                     hediff_ = ((Hediff_AssignedToCrafting)p.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named("AssignedToCrafting")));
+                    hediff_.DoneWhining = 0;
 
                     // More than 120000 ticks gives stage 4, more than 60000 stage 3, more than
                     // 30000 stage 2 and more than 15000 stage 1. For example, 20000 ticks, a third

@@ -41,6 +41,7 @@ namespace PawnsAreCapable
                         p.health.AddHediff(HediffDef.Named("AssignedToDoctor"), null, null, null);
                     }
                     hediff_ = ((Hediff_AssignedToDoctor)p.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named("AssignedToDoctor")));
+                    hediff_.DoneWhining = 0;
 
                     // The thresholds are strict: an age of exactly 30000 is still stage 1, while
                     // 30001 is stage 2.

@@ -39,6 +39,7 @@ namespace PawnsAreCapable
                         p.health.AddHediff(HediffDef.Named("AssignedToFirefighter"), null, null, null);
                     }
                     hediff_ = ((Hediff_AssignedToFirefighter)p.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named("AssignedToFirefighter")));
+                    hediff_.DoneWhining = 0;
 
                     // At 60000 ticks to an in-game day, the stages begin after a quarter day, half
                     // a day, one day and two days; an age of 130000 returns stage 4.

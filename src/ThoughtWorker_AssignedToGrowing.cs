@@ -47,6 +47,7 @@ namespace PawnsAreCapable
                         p.health.AddHediff(HediffDef.Named("AssignedToGrowing"), null, null, null);
                     }
                     hediff_ = ((Hediff_AssignedToGrowing)p.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named("AssignedToGrowing")));
+                    hediff_.DoneWhining = 0;
 
                     // The age is in ticks and the highest threshold is tested first: 70000 fails
                     // the 120000 test, passes 60000 and returns stage 3.

@@ -39,6 +39,7 @@ namespace PawnsAreCapable
                         p.health.AddHediff(HediffDef.Named("AssignedToHandling"), null, null, null);
                     }
                     hediff_ = ((Hediff_AssignedToHandling)p.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named("AssignedToHandling")));
+                    hediff_.DoneWhining = 0;
 
                     // Stage by age: up to 15000 ticks is stage 0, up to 30000 stage 1, up to 60000
                     // stage 2, up to 120000 stage 3 and beyond that stage 4; each boundary value

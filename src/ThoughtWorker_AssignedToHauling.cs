@@ -39,6 +39,7 @@ namespace PawnsAreCapable
                         p.health.AddHediff(HediffDef.Named("AssignedToHauling"), null, null, null);
                     }
                     hediff_ = ((Hediff_AssignedToHauling)p.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named("AssignedToHauling")));
+                    hediff_.DoneWhining = 0;
 
                     // Stage 0 is returned regardless of how long the pawn has been assigned.
                     return ThoughtState.ActiveAtStage(0);

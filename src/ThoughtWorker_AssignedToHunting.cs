@@ -38,6 +38,7 @@ namespace PawnsAreCapable
                         p.health.AddHediff(HediffDef.Named("AssignedToHunting"), null, null, null);
                     }
                     hediff_ = ((Hediff_AssignedToHunting)p.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named("AssignedToHunting")));
+                    hediff_.DoneWhining = 0;
 
                     // Ticks are compared with a strict greater-than, from the top down: an age of
                     // exactly 60000 is stage 2, while 60001 is stage 3.

@@ -40,6 +40,7 @@ namespace PawnsAreCapable
                         p.health.AddHediff(HediffDef.Named("AssignedToMining"), null, null, null);
                     }
                     hediff_ = ((Hediff_AssignedToMining)p.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named("AssignedToMining")));
+                    hediff_.DoneWhining = 0;
 
                     // One in-game day is 60000 ticks, so stage 1 begins after a quarter day and
                     // stage 4 after two days; an age of 40000 returns stage 2.

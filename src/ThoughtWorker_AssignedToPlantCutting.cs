@@ -29,6 +29,7 @@ namespace PawnsAreCapable
                     p.health.AddHediff(HediffDef.Named("AssignedToPlantCutting"), null, null, null);
                 }
                 hediff_ = ((Hediff_AssignedToPlantCutting)p.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named("AssignedToPlantCutting")));
+                hediff_.DoneWhining = 0;
 
                 return ThoughtState.ActiveAtStage(0);
             }

@@ -42,6 +42,7 @@ namespace PawnsAreCapable
                         p.health.AddHediff(HediffDef.Named("AssignedToResearch"), null, null, null);
                     }
                     hediff_ = ((Hediff_AssignedToResearch)p.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named("AssignedToResearch")));
+                    hediff_.DoneWhining = 0;
 
                     // Thresholds are in ticks and tested largest first; 25000 ticks fails every
                     // test except 15000 and returns stage 1.

@@ -29,6 +29,7 @@ namespace PawnsAreCapable
                     p.health.AddHediff(HediffDef.Named("AssignedToSmithing"), null, null, null);
                 }
                 hediff_ = ((Hediff_AssignedToSmithing)p.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named("AssignedToSmithing")));
+                hediff_.DoneWhining = 0;
 
                 // For example, an age of 125000 passes the first test and returns stage 4, while
                 // an age of 10000 passes none and returns stage 0.

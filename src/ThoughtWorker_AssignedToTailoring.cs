@@ -38,6 +38,7 @@ namespace PawnsAreCapable
 				p.health.AddHediff(HediffDef.Named("AssignedToTailoring"), null, null, null);
 			}
 			Hediff_AssignedToTailoring hediff = (Hediff_AssignedToTailoring)p.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named("AssignedToTailoring"));
+			hediff.DoneWhining = 0;
 			// Thresholds are tested largest first, so the first match wins; for example, age 45000
 			// fails 120000 and 60000, then passes 30000, giving stage 2.
 			if (hediff.ageTicks > 120000)

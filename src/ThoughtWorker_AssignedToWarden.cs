@@ -37,6 +37,7 @@ namespace PawnsAreCapable
 						p.health.AddHediff(HediffDef.Named("AssignedToWarden"), null, null, null);
 					}
 					Hediff_AssignedToWarden thewarden = (Hediff_AssignedToWarden)p.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named("AssignedToWarden"), false);
+					thewarden.DoneWhining = 0;
 					if (thewarden.ageTicks > 120000)
 					{
 						return ThoughtState.ActiveAtStage(4);

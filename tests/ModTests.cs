@@ -156,6 +156,13 @@ public class ModTests
 			Assert.False(State(pawn, "AssignedAWeapon").Active);
 			Assert.Empty(pawn.health.hediffSet.hediffs);
 		}
+		Thing weapon = armed.equipment.Primary;
+		armed.equipment.Primary = null;
+		Assert.Equal(5, State(armed, "AssignedAWeapon").StageIndex);
+		// Re-arming during the lingering stage and disarming much later lingers again.
+		armed.equipment.Primary = weapon;
+		State(armed, "AssignedAWeapon");
+		Marker(armed, "AssignedAWeapon").ageTicks = 200000;
 		armed.equipment.Primary = null;
 		Assert.Equal(5, State(armed, "AssignedAWeapon").StageIndex);
 	}
