@@ -36,8 +36,7 @@ namespace PawnsAreCapable
 				{
 					foreach (WorkTypeDef worktype in PawnsAreCapable_Initializer.ArtisticJobs)
 					{
-						WorkTypeDef worktype2 = worktype;
-						if (victim.workSettings.WorkIsActive(worktype2))
+						if (victim.workSettings.WorkIsActive(worktype))
 						{
 							return victim;
 						}
@@ -53,8 +52,7 @@ namespace PawnsAreCapable
 				{
 					foreach (WorkTypeDef worktype in PawnsAreCapable_Initializer.CookingJobs)
 					{
-						WorkTypeDef worktype2 = worktype;
-						if (victim.workSettings.WorkIsActive(worktype2))
+						if (victim.workSettings.WorkIsActive(worktype))
 						{
 							return victim;
 						}
@@ -64,8 +62,7 @@ namespace PawnsAreCapable
 				{
 					foreach (WorkTypeDef worktype in PawnsAreCapable_Initializer.CraftingJobs)
 					{
-						WorkTypeDef worktype2 = worktype;
-						if (victim.workSettings.WorkIsActive(worktype2))
+						if (victim.workSettings.WorkIsActive(worktype))
 						{
 							return victim;
 						}
@@ -75,8 +72,7 @@ namespace PawnsAreCapable
 				{
 					foreach (WorkTypeDef worktype in PawnsAreCapable_Initializer.CaringJobs)
 					{
-						WorkTypeDef worktype2 = worktype;
-						if (victim.workSettings.WorkIsActive(worktype2))
+						if (victim.workSettings.WorkIsActive(worktype))
 						{
 							return victim;
 						}
@@ -86,8 +82,7 @@ namespace PawnsAreCapable
 				{
 					foreach (WorkTypeDef worktype in PawnsAreCapable_Initializer.FirefightingJobs)
 					{
-						WorkTypeDef worktype2 = worktype;
-						if (victim.workSettings.WorkIsActive(worktype2))
+						if (victim.workSettings.WorkIsActive(worktype))
 						{
 							return victim;
 						}
@@ -97,14 +92,13 @@ namespace PawnsAreCapable
 				{
 					foreach (WorkTypeDef worktype in PawnsAreCapable_Initializer.PlantWorkJobs)
 					{
-						WorkTypeDef worktype2 = worktype;
 						// PlantCutting is skipped here and in the ManualSkilled block, so neither
 						// block counts an active plant cutting assignment.
-						if (worktype2 == WorkTypeDefOf.PlantCutting)
+						if (worktype == WorkTypeDefOf.PlantCutting)
 						{
 							continue;
 						}
-						if (victim.workSettings.WorkIsActive(worktype2))
+						if (victim.workSettings.WorkIsActive(worktype))
 						{
 							return victim;
 						}
@@ -114,8 +108,7 @@ namespace PawnsAreCapable
 				{
 					foreach (WorkTypeDef worktype in PawnsAreCapable_Initializer.AnimalsJobs)
 					{
-						WorkTypeDef worktype2 = worktype;
-						if (victim.workSettings.WorkIsActive(worktype2))
+						if (victim.workSettings.WorkIsActive(worktype))
 						{
 							return victim;
 						}
@@ -125,8 +118,7 @@ namespace PawnsAreCapable
 				{
 					foreach (WorkTypeDef worktype in PawnsAreCapable_Initializer.ViolentJobs)
 					{
-						WorkTypeDef worktype2 = worktype;
-						if (victim.workSettings.WorkIsActive(worktype2))
+						if (victim.workSettings.WorkIsActive(worktype))
 						{
 							return victim;
 						}
@@ -136,8 +128,7 @@ namespace PawnsAreCapable
 				{
 					foreach (WorkTypeDef worktype in PawnsAreCapable_Initializer.MiningJobs)
 					{
-						WorkTypeDef worktype2 = worktype;
-						if (victim.workSettings.WorkIsActive(worktype2))
+						if (victim.workSettings.WorkIsActive(worktype))
 						{
 							return victim;
 						}
@@ -147,8 +138,7 @@ namespace PawnsAreCapable
 				{
 					foreach (WorkTypeDef worktype in PawnsAreCapable_Initializer.IntellectualJobs)
 					{
-						WorkTypeDef worktype2 = worktype;
-						if (victim.workSettings.WorkIsActive(worktype2))
+						if (victim.workSettings.WorkIsActive(worktype))
 						{
 							return victim;
 						}
@@ -158,8 +148,7 @@ namespace PawnsAreCapable
 				{
 					foreach (WorkTypeDef worktype in PawnsAreCapable_Initializer.SocialJobs)
 					{
-						WorkTypeDef worktype2 = worktype;
-						if (victim.workSettings.WorkIsActive(worktype2))
+						if (victim.workSettings.WorkIsActive(worktype))
 						{
 							return victim;
 						}
@@ -171,36 +160,32 @@ namespace PawnsAreCapable
 				{
 					foreach (WorkTypeDef worktype in PawnsAreCapable_Initializer.ManualSkilledJobs)
 					{
-						WorkTypeDef worktype2 = worktype;
-						if (worktype2 == WorkTypeDefOf.PlantCutting)
+						if (worktype == WorkTypeDefOf.PlantCutting)
 						{
 							continue;
 						}
-						if (victim.workSettings.WorkIsActive(worktype2))
+						if (victim.workSettings.WorkIsActive(worktype))
 						{
 							return victim;
 						}
 					}
 					foreach (WorkTypeDef worktype in PawnsAreCapable_Initializer.CookingJobs)
 					{
-						WorkTypeDef worktype2 = worktype;
-						if (victim.workSettings.WorkIsActive(worktype2))
+						if (victim.workSettings.WorkIsActive(worktype))
 						{
 							return victim;
 						}
 					}
 					foreach (WorkTypeDef worktype in PawnsAreCapable_Initializer.CraftingJobs)
 					{
-						WorkTypeDef worktype2 = worktype;
-						if (victim.workSettings.WorkIsActive(worktype2))
+						if (victim.workSettings.WorkIsActive(worktype))
 						{
 							return victim;
 						}
 					}
 					foreach (WorkTypeDef worktype in PawnsAreCapable_Initializer.MiningJobs)
 					{
-						WorkTypeDef worktype2 = worktype;
-						if (victim.workSettings.WorkIsActive(worktype2))
+						if (victim.workSettings.WorkIsActive(worktype))
 						{
 							return victim;
 						}
