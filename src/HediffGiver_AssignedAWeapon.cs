@@ -27,26 +27,26 @@ namespace PawnsAreCapable
 					{
 						// The cast type hides itself below severity .05, so the .01 step stays
 						// unseen for the first 15000 ticks.
-						Hediff_AssignedAWeapon deeHaht = (Hediff_AssignedAWeapon)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedAWeapon"));
-						if(deeHaht.ageTicks > 120000)
+						Hediff_AssignedAWeapon hediff = (Hediff_AssignedAWeapon)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedAWeapon"));
+						if(hediff.ageTicks > 120000)
 						{
-							deeHaht.Severity = .4f;
+							hediff.Severity = .4f;
 						}
-						else if(deeHaht.ageTicks > 60000)
+						else if(hediff.ageTicks > 60000)
 						{
-							deeHaht.Severity = .3f;
+							hediff.Severity = .3f;
 						}
-						else if (deeHaht.ageTicks > 30000)
+						else if (hediff.ageTicks > 30000)
 						{
-							deeHaht.Severity = .2f;
+							hediff.Severity = .2f;
 						}
-						else if (deeHaht.ageTicks > 15000)
+						else if (hediff.ageTicks > 15000)
 						{
-							deeHaht.Severity = .1f;
+							hediff.Severity = .1f;
 						}
 						else
 						{
-							deeHaht.Severity = .01f;
+							hediff.Severity = .01f;
 						}
 					}
 				}

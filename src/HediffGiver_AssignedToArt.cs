@@ -34,29 +34,29 @@ namespace PawnsAreCapable //The name of this Project or Directory.
 					{
 						if(pawn.health.hediffSet.HasHediff(HediffDef.Named ("AssignedToArt")))
 						{
-							Hediff_AssignedToArt deeHaht = (Hediff_AssignedToArt)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToArt"));
+							Hediff_AssignedToArt hediff = (Hediff_AssignedToArt)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToArt"));
 							// Thresholds are strict and tested from the top: ageTicks 45000 fails
 							// 60000 but passes 30000, giving .2, while exactly 15000 still gives
 							// .01.
-							if(deeHaht.ageTicks > 120000)
+							if(hediff.ageTicks > 120000)
 							{
-								deeHaht.Severity = .4f;
+								hediff.Severity = .4f;
 							}
-							else if(deeHaht.ageTicks > 60000)
+							else if(hediff.ageTicks > 60000)
 							{
-								deeHaht.Severity = .3f;
+								hediff.Severity = .3f;
 							}
-							else if (deeHaht.ageTicks > 30000)
+							else if (hediff.ageTicks > 30000)
 							{
-								deeHaht.Severity = .2f;
+								hediff.Severity = .2f;
 							}
-							else if (deeHaht.ageTicks > 15000)
+							else if (hediff.ageTicks > 15000)
 							{
-								deeHaht.Severity = .1f;
+								hediff.Severity = .1f;
 							}
 							else
 							{
-								deeHaht.Severity = .01f;
+								hediff.Severity = .01f;
 							}
 						}
 					}

@@ -32,10 +32,10 @@ namespace PawnsAreCapable //The name of this Project or Directory.
 					{
 						if(pawn.health.hediffSet.HasHediff(HediffDef.Named ("AssignedToCleaning")))
 						{
-							Hediff_AssignedToCleaning deeHaht = (Hediff_AssignedToCleaning)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToCleaning"));
+							Hediff_AssignedToCleaning hediff = (Hediff_AssignedToCleaning)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToCleaning"));
 								// Severity stays at .01 whatever the hediff's age, and a pawn
 								// without the hediff is left alone.
-								deeHaht.Severity = .01f;
+								hediff.Severity = .01f;
 						}
 					}
 				}

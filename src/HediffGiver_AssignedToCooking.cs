@@ -35,28 +35,28 @@ namespace PawnsAreCapable //The name of this Project or Directory.
 					{
 						if(pawn.health.hediffSet.HasHediff(HediffDef.Named ("AssignedToCooking")))
 						{
-							Hediff_AssignedToCooking deeHaht = (Hediff_AssignedToCooking)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToCooking"));
+							Hediff_AssignedToCooking hediff = (Hediff_AssignedToCooking)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToCooking"));
 							// Example: ageTicks 61000 passes the 60000 test and gives .3; ageTicks
 							// 60000 exactly falls through to .2.
-							if(deeHaht.ageTicks > 120000)
+							if(hediff.ageTicks > 120000)
 							{
-								deeHaht.Severity = .4f;
+								hediff.Severity = .4f;
 							}
-							else if(deeHaht.ageTicks > 60000)
+							else if(hediff.ageTicks > 60000)
 							{
-								deeHaht.Severity = .3f;
+								hediff.Severity = .3f;
 							}
-							else if (deeHaht.ageTicks > 30000)
+							else if (hediff.ageTicks > 30000)
 							{
-								deeHaht.Severity = .2f;
+								hediff.Severity = .2f;
 							}
-							else if (deeHaht.ageTicks > 15000)
+							else if (hediff.ageTicks > 15000)
 							{
-								deeHaht.Severity = .1f;
+								hediff.Severity = .1f;
 							}
 							else
 							{
-								deeHaht.Severity = .01f;
+								hediff.Severity = .01f;
 							}
 						}
 					}

@@ -33,28 +33,28 @@ namespace PawnsAreCapable //The name of this Project or Directory.
 						// Only a hediff already on the pawn is updated.
 						if(pawn.health.hediffSet.HasHediff(HediffDef.Named ("AssignedToDoctor")))
 						{
-							Hediff_AssignedToDoctor deeHaht = (Hediff_AssignedToDoctor)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToDoctor"));
+							Hediff_AssignedToDoctor hediff = (Hediff_AssignedToDoctor)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToDoctor"));
 							// Example: ageTicks 35000 passes 30000 and gives .2; ageTicks 10000
 							// gives .01.
-							if(deeHaht.ageTicks > 120000)
+							if(hediff.ageTicks > 120000)
 							{
-								deeHaht.Severity = .4f;
+								hediff.Severity = .4f;
 							}
-							else if(deeHaht.ageTicks > 60000)
+							else if(hediff.ageTicks > 60000)
 							{
-								deeHaht.Severity = .3f;
+								hediff.Severity = .3f;
 							}
-							else if (deeHaht.ageTicks > 30000)
+							else if (hediff.ageTicks > 30000)
 							{
-								deeHaht.Severity = .2f;
+								hediff.Severity = .2f;
 							}
-							else if (deeHaht.ageTicks > 15000)
+							else if (hediff.ageTicks > 15000)
 							{
-								deeHaht.Severity = .1f;
+								hediff.Severity = .1f;
 							}
 							else
 							{
-								deeHaht.Severity = .01f;
+								hediff.Severity = .01f;
 							}
 						}
 					}

@@ -34,28 +34,28 @@ namespace PawnsAreCapable //The name of this Project or Directory.
 						// With no existing hediff the giver does nothing.
 						if(pawn.health.hediffSet.HasHediff(HediffDef.Named ("AssignedToFirefighter")))
 						{
-							Hediff_AssignedToFirefighter deeHaht = (Hediff_AssignedToFirefighter)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToFirefighter"));
+							Hediff_AssignedToFirefighter hediff = (Hediff_AssignedToFirefighter)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToFirefighter"));
 							// Example: ageTicks 90000 fails 120000 but passes 60000, so severity
 							// becomes .3.
-							if(deeHaht.ageTicks > 120000)
+							if(hediff.ageTicks > 120000)
 							{
-								deeHaht.Severity = .4f;
+								hediff.Severity = .4f;
 							}
-							else if(deeHaht.ageTicks > 60000)
+							else if(hediff.ageTicks > 60000)
 							{
-								deeHaht.Severity = .3f;
+								hediff.Severity = .3f;
 							}
-							else if (deeHaht.ageTicks > 30000)
+							else if (hediff.ageTicks > 30000)
 							{
-								deeHaht.Severity = .2f;
+								hediff.Severity = .2f;
 							}
-							else if (deeHaht.ageTicks > 15000)
+							else if (hediff.ageTicks > 15000)
 							{
-								deeHaht.Severity = .1f;
+								hediff.Severity = .1f;
 							}
 							else
 							{
-								deeHaht.Severity = .01f;
+								hediff.Severity = .01f;
 							}
 						}
 					}

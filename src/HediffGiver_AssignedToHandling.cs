@@ -33,27 +33,27 @@ namespace PawnsAreCapable //The name of this Project or Directory.
 						// The hediff must already be on the pawn; this method never creates it.
 						if(pawn.health.hediffSet.HasHediff(HediffDef.Named ("AssignedToHandling")))
 						{
-							Hediff_AssignedToHandling deeHaht = (Hediff_AssignedToHandling)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToHandling"));
+							Hediff_AssignedToHandling hediff = (Hediff_AssignedToHandling)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToHandling"));
 							// Example: ageTicks 125000 gives .4, ageTicks 50000 gives .2.
-							if(deeHaht.ageTicks > 120000)
+							if(hediff.ageTicks > 120000)
 							{
-								deeHaht.Severity = .4f;
+								hediff.Severity = .4f;
 							}
-							else if(deeHaht.ageTicks > 60000)
+							else if(hediff.ageTicks > 60000)
 							{
-								deeHaht.Severity = .3f;
+								hediff.Severity = .3f;
 							}
-							else if (deeHaht.ageTicks > 30000)
+							else if (hediff.ageTicks > 30000)
 							{
-								deeHaht.Severity = .2f;
+								hediff.Severity = .2f;
 							}
-							else if (deeHaht.ageTicks > 15000)
+							else if (hediff.ageTicks > 15000)
 							{
-								deeHaht.Severity = .1f;
+								hediff.Severity = .1f;
 							}
 							else
 							{
-								deeHaht.Severity = .01f;
+								hediff.Severity = .01f;
 							}
 						}
 					}

@@ -32,10 +32,10 @@ namespace PawnsAreCapable //The name of this Project or Directory.
 					{
 						if(pawn.health.hediffSet.HasHediff(HediffDef.Named ("AssignedToHauling")))
 						{
-							Hediff_AssignedToHauling deeHaht = (Hediff_AssignedToHauling)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToHauling"));
+							Hediff_AssignedToHauling hediff = (Hediff_AssignedToHauling)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToHauling"));
 								// Severity does not grow with age here, and a pawn without the
 								// hediff is left unchanged.
-								deeHaht.Severity = .01f;
+								hediff.Severity = .01f;
 						}
 					}
 				}

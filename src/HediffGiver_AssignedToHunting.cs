@@ -33,19 +33,19 @@ namespace PawnsAreCapable //The name of this Project or Directory.
 						// Nothing happens unless the hediff is already present.
 						if(pawn.health.hediffSet.HasHediff(HediffDef.Named ("AssignedToHunting")))
 						{
-							Hediff_AssignedToHunting deeHaht = (Hediff_AssignedToHunting)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToHunting"));
+							Hediff_AssignedToHunting hediff = (Hediff_AssignedToHunting)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToHunting"));
 							// Example: ageTicks 70000 gives .3; ageTicks exactly 120000 also gives
 							// .3, since the tests are strict.
-							if (deeHaht.ageTicks > 120000)
-							{ deeHaht.Severity = 0.4f; }
-							else if (deeHaht.ageTicks > 60000)
-							{ deeHaht.Severity = 0.3f; }
-							else if (deeHaht.ageTicks > 30000)
-							{ deeHaht.Severity = 0.2f; }
-							else if (deeHaht.ageTicks > 15000)
-							{ deeHaht.Severity = 0.1f; }
+							if (hediff.ageTicks > 120000)
+							{ hediff.Severity = 0.4f; }
+							else if (hediff.ageTicks > 60000)
+							{ hediff.Severity = 0.3f; }
+							else if (hediff.ageTicks > 30000)
+							{ hediff.Severity = 0.2f; }
+							else if (hediff.ageTicks > 15000)
+							{ hediff.Severity = 0.1f; }
 							else
-							{ deeHaht.Severity = 0.01f; }
+							{ hediff.Severity = 0.01f; }
 						}
 					}
 				}

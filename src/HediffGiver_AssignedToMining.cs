@@ -34,19 +34,19 @@ namespace PawnsAreCapable //The name of this Project or Directory.
 					{
 						if(pawn.health.hediffSet.HasHediff(HediffDef.Named ("AssignedToMining")))
 						{
-							Hediff_AssignedToMining deeHaht = (Hediff_AssignedToMining)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToMining"));
+							Hediff_AssignedToMining hediff = (Hediff_AssignedToMining)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToMining"));
 							// Example: ageTicks 40000 passes 30000 and gives .2, ageTicks 16000
 							// gives .1, and 15000 or below gives .01.
-							if (deeHaht.ageTicks > 120000)
-							{ deeHaht.Severity = 0.4f; }
-							else if (deeHaht.ageTicks > 60000)
-							{ deeHaht.Severity = 0.3f; }
-							else if (deeHaht.ageTicks > 30000)
-							{ deeHaht.Severity = 0.2f; }
-							else if (deeHaht.ageTicks > 15000)
-							{ deeHaht.Severity = 0.1f; }
+							if (hediff.ageTicks > 120000)
+							{ hediff.Severity = 0.4f; }
+							else if (hediff.ageTicks > 60000)
+							{ hediff.Severity = 0.3f; }
+							else if (hediff.ageTicks > 30000)
+							{ hediff.Severity = 0.2f; }
+							else if (hediff.ageTicks > 15000)
+							{ hediff.Severity = 0.1f; }
 							else
-							{ deeHaht.Severity = 0.01f; }
+							{ hediff.Severity = 0.01f; }
 						}
 					}
 				}

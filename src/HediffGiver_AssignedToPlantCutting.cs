@@ -22,9 +22,9 @@ namespace PawnsAreCapable //The name of this Project or Directory.
 				{
 					if(pawn.health.hediffSet.HasHediff(HediffDef.Named ("AssignedToPlantCutting")))
 					{
-						Hediff_AssignedToPlantCutting deeHaht = (Hediff_AssignedToPlantCutting)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToPlantCutting"));
+						Hediff_AssignedToPlantCutting hediff = (Hediff_AssignedToPlantCutting)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToPlantCutting"));
 						// Severity is fixed and ignores the hediff's age.
-						deeHaht.Severity = .01f;
+						hediff.Severity = .01f;
 					}
 				}
 			}

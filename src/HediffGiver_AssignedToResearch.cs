@@ -34,28 +34,28 @@ namespace PawnsAreCapable //The name of this Project or Directory.
 						// Only a hediff already on the pawn is updated.
 						if(pawn.health.hediffSet.HasHediff(HediffDef.Named ("AssignedToResearch")))
 						{
-							Hediff_AssignedToResearch deeHaht = (Hediff_AssignedToResearch)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToResearch"));
+							Hediff_AssignedToResearch hediff = (Hediff_AssignedToResearch)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToResearch"));
 							// Example: ageTicks 59000 fails 60000 but passes 30000, giving .2;
 							// ageTicks 61000 gives .3.
-							if(deeHaht.ageTicks > 120000)
+							if(hediff.ageTicks > 120000)
 							{
-								deeHaht.Severity = .4f;
+								hediff.Severity = .4f;
 							}
-							else if(deeHaht.ageTicks > 60000)
+							else if(hediff.ageTicks > 60000)
 							{
-								deeHaht.Severity = .3f;
+								hediff.Severity = .3f;
 							}
-							else if (deeHaht.ageTicks > 30000)
+							else if (hediff.ageTicks > 30000)
 							{
-								deeHaht.Severity = .2f;
+								hediff.Severity = .2f;
 							}
-							else if (deeHaht.ageTicks > 15000)
+							else if (hediff.ageTicks > 15000)
 							{
-								deeHaht.Severity = .1f;
+								hediff.Severity = .1f;
 							}
 							else
 							{
-								deeHaht.Severity = .01f;
+								hediff.Severity = .01f;
 							}
 						}
 					}

@@ -24,27 +24,27 @@ namespace PawnsAreCapable //The name of this Project or Directory.
 					// The crafting giver skips Tailoring, so this giver alone reacts to it.
 					if(pawn.health.hediffSet.HasHediff(HediffDef.Named ("AssignedToTailoring")))
 					{
-						Hediff_AssignedToTailoring deeHaht = (Hediff_AssignedToTailoring)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToTailoring"));
+						Hediff_AssignedToTailoring hediff = (Hediff_AssignedToTailoring)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToTailoring"));
 						// Example: ageTicks 150000 gives .4, ageTicks 5000 gives .01.
-						if(deeHaht.ageTicks > 120000)
+						if(hediff.ageTicks > 120000)
 						{
-							deeHaht.Severity = .4f;
+							hediff.Severity = .4f;
 						}
-						else if(deeHaht.ageTicks > 60000)
+						else if(hediff.ageTicks > 60000)
 						{
-							deeHaht.Severity = .3f;
+							hediff.Severity = .3f;
 						}
-						else if (deeHaht.ageTicks > 30000)
+						else if (hediff.ageTicks > 30000)
 						{
-							deeHaht.Severity = .2f;
+							hediff.Severity = .2f;
 						}
-						else if (deeHaht.ageTicks > 15000)
+						else if (hediff.ageTicks > 15000)
 						{
-							deeHaht.Severity = .1f;
+							hediff.Severity = .1f;
 						}
 						else
 						{
-							deeHaht.Severity = .01f;
+							hediff.Severity = .01f;
 						}
 					}
 				}

@@ -34,28 +34,28 @@ namespace PawnsAreCapable //The name of this Project or Directory.
 						// Nothing happens unless the hediff is already present.
 						if(pawn.health.hediffSet.HasHediff(HediffDef.Named ("AssignedToWarden")))
 						{
-							Hediff_AssignedToWarden deeHaht = (Hediff_AssignedToWarden)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToWarden"));
+							Hediff_AssignedToWarden hediff = (Hediff_AssignedToWarden)pawn.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToWarden"));
 							// Example: ageTicks 30001 passes 30000 and gives .2; ageTicks exactly
 							// 30000 gives .1.
-							if(deeHaht.ageTicks > 120000)
+							if(hediff.ageTicks > 120000)
 							{
-								deeHaht.Severity = .4f;
+								hediff.Severity = .4f;
 							}
-							else if(deeHaht.ageTicks > 60000)
+							else if(hediff.ageTicks > 60000)
 							{
-								deeHaht.Severity = .3f;
+								hediff.Severity = .3f;
 							}
-							else if (deeHaht.ageTicks > 30000)
+							else if (hediff.ageTicks > 30000)
 							{
-								deeHaht.Severity = .2f;
+								hediff.Severity = .2f;
 							}
-							else if (deeHaht.ageTicks > 15000)
+							else if (hediff.ageTicks > 15000)
 							{
-								deeHaht.Severity = .1f;
+								hediff.Severity = .1f;
 							}
 							else
 							{
-								deeHaht.Severity = .01f;
+								hediff.Severity = .01f;
 							}
 						}
 					}

@@ -35,22 +35,22 @@ namespace PawnsAreCapable //The name of this Project or Directory.
 					{
 						p.health.AddHediff(HediffDef.Named ("AssignedToArt"));
 					}
-					Hediff_AssignedToArt deeHaht = (Hediff_AssignedToArt)p.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToArt"));
-					deeHaht.DoneWhining = 0;
+					Hediff_AssignedToArt hediff = (Hediff_AssignedToArt)p.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToArt"));
+					hediff.DoneWhining = 0;
 					// Example: ageTicks 70000 fails 120000 and passes 60000, returning stage 3.
-					if(deeHaht.ageTicks > 120000)
+					if(hediff.ageTicks > 120000)
 					{
 						return ThoughtState.ActiveAtStage(4);
 					}
-					else if(deeHaht.ageTicks > 60000)
+					else if(hediff.ageTicks > 60000)
 					{
 						return ThoughtState.ActiveAtStage(3);
 					}
-					else if (deeHaht.ageTicks > 30000)
+					else if (hediff.ageTicks > 30000)
 					{
 						return ThoughtState.ActiveAtStage(2);
 					}
-					else if (deeHaht.ageTicks > 15000)
+					else if (hediff.ageTicks > 15000)
 					{
 						return ThoughtState.ActiveAtStage(1);
 					}
@@ -64,17 +64,17 @@ namespace PawnsAreCapable //The name of this Project or Directory.
 			// hediff means the assignment has ended.
 			if(p.health.hediffSet.HasHediff(HediffDef.Named ("AssignedToArt")))
 			{
-				Hediff_AssignedToArt deeHaht = (Hediff_AssignedToArt)p.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToArt"));
+				Hediff_AssignedToArt hediff = (Hediff_AssignedToArt)p.health.hediffSet.GetFirstHediffOfDef(HediffDef.Named ("AssignedToArt"));
 				// The hediff keeps ageing after the assignment ends, so stage 5 holds until its
 				// age reaches DoneWhining.
-				if(deeHaht.ageTicks < deeHaht.DoneWhining)
+				if(hediff.ageTicks < hediff.DoneWhining)
 				{
 					return ThoughtState.ActiveAtStage(5);
 				}
 				else
 				{
 					// Removes the Hediff once it is finished.
-					p.health.RemoveHediff(deeHaht);
+					p.health.RemoveHediff(hediff);
 				}
 			}
 			// False converts to an inactive ThoughtState, so no mood applies.
