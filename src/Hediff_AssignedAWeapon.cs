@@ -26,16 +26,16 @@ namespace PawnsAreCapable //The name of this Project or Directory.
                 // gives 30000 + 15000 = 45000, and 200000 caps the half at 60000, giving 260000.
                 if (this.doneWhining == 0)
                 {
-                    int num = this.ageTicks / 2;
-                    if (num < 2500)
+                    int lingerTicks = this.ageTicks / 2;
+                    if (lingerTicks < 2500)
                     {
-                        num = 2500;
+                        lingerTicks = 2500;
                     }
-                    if (num > 60000)
+                    if (lingerTicks > 60000)
                     {
-                        num = 60000;
+                        lingerTicks = 60000;
                     }
-                    this.doneWhining = this.ageTicks + num;
+                    this.doneWhining = this.ageTicks + lingerTicks;
                 }
                 return this.doneWhining;
             }
